@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class cameraPivot : MonoBehaviour
+{
+    public float rotationSpeed;
+    public float lerpSpeed;
+    private Vector3 targetPosition;
+    private float pitch;
+    private float yaw;
+
+    private void Update()
+    {
+        // Mouse Y is subtracted so that moving the mouse up tilts the view up.
+        pitch -= rotationSpeed * Input.GetAxis("Mouse Y");
+        yaw += rotationSpeed * Input.GetAxis("Mouse X");
+        // Pitch and yaw are clamped before the lerp, so the view never swings past -50..15 and
+        // -60..60 degrees.
+        pitch = Mathf.Clamp(pitch, -50, 15);
+        yaw = Mathf.Clamp(yaw, -60, 60);
+        targetPosition = new Vector3(pitch, yaw, 0);
+        // Lerping eulerAngles directly wraps at 360, so a negative target like -30 is chased from
+        // 330 the long way round.
+        transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, targetPosition, lerpSpeed);
+    }
+}

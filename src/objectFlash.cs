@@ -1,0 +1,59 @@
+using System.Collections;
+using UnityEngine;
+
+public class objectFlash : MonoBehaviour
+{
+    public GameObject selectedObject;
+    public float redCol;
+    public float greenCol;
+    public float blueCol;
+    public float transparent;
+    public float transpAmt;
+    public float waitForSecs;
+    public float transpHigh;
+    public float transpLow;
+    public bool startedFlashing;
+    public bool flashingIn = true;
+
+    private void Update()
+    {
+        // A new coroutine starts every frame; each changes transparency once right away, so the
+        // fade rate depends on frame rate rather than waitForSecs.
+        StartCoroutine(FlashObject());
+        // Writes the colour every frame using the current transparency value as alpha.
+        selectedObject.GetComponent<Renderer>().material.color = new Color(redCol, greenCol, blueCol, transparent);
+    }
+
+    IEnumerator FlashObject()
+    {
+        if (flashingIn)
+        {
+            // Reverses direction on reaching the low bound; the step that crosses it is not
+            // undone, so alpha can overshoot by up to transpAmt.
+            if (transparent <= transpLow)
+            {
+                flashingIn = false;
+            }
+            else
+            {
+                transparent -= transpAmt;
+            }
+            yield return new WaitForSeconds(waitForSecs);
+        }
+
+        // Checked after the first block, so a call that just flipped flashingIn can run the rising
+        // branch in the same pass.
+        if (flashingIn == false)
+        {
+            if (transparent >= transpHigh)
+            {
+                flashingIn = true;
+            }
+            else
+            {
+                transparent += transpAmt;
+            }
+            yield return new WaitForSeconds(waitForSecs);
+        }
+    }
+}
