@@ -18,8 +18,10 @@ public class cameraPivot : MonoBehaviour
         pitch = Mathf.Clamp(pitch, -50, 15);
         yaw = Mathf.Clamp(yaw, -60, 60);
         targetPosition = new Vector3(pitch, yaw, 0);
-        // Lerping eulerAngles directly wraps at 360, so a negative target like -30 is chased from
-        // 330 the long way round.
-        transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, targetPosition, lerpSpeed);
+        // eulerAngles reads back in 0..360, so each axis is lerped by the shorter way round: a
+        // negative target like -30 is chased from 330 up to 360, not down through 0.
+        Vector3 current = transform.eulerAngles;
+        transform.eulerAngles = new Vector3(Mathf.LerpAngle(current.x, targetPosition.x, lerpSpeed),
+            Mathf.LerpAngle(current.y, targetPosition.y, lerpSpeed), Mathf.LerpAngle(current.z, targetPosition.z, lerpSpeed));
     }
 }

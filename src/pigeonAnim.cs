@@ -196,8 +196,7 @@ public class pigeonAnim : MonoBehaviour
             // near the centre line.
             if (transform.position.x < -0.02f)
             {
-                // Both crossover flags are set here, unlike the right-side branch.
-                animator.SetBool("isTurningRtoL", true);
+                animator.SetBool("isTurningRtoL", false);
                 animator.SetBool("isTurningLtoR", true);
                 animator.SetBool("isTurningL", false);
                 animator.SetBool("isTurningR", false);

@@ -207,12 +207,16 @@ public class triggerManager : MonoBehaviour
 
         if (distanceBetween <= 40 && player.position.x < 0)
         {
-            // The angle is worked out here but never applied, and the arrow is not activated, so
-            // this guide leaves the arrow as it was.
             Vector3 dirToTarget = player.InverseTransformPoint(diveTrigger.position);
 
             // Calculate the arrow rotation to face the target.
             float arrowRotation = Mathf.Atan2(dirToTarget.x, dirToTarget.z) * Mathf.Rad2Deg;
+
+            // Rotate the arrow to face the target.
+            arrow.transform.localEulerAngles = new Vector3(0, arrowRotation, 0);
+
+            // Activate the arrow.
+            arrow.SetActive(true);
         }
     }
 }
