@@ -16,7 +16,7 @@ public static class scenes
     public static void Start()
     {
         Host.Reset();
-        Host.AddScene(0, Menu);
+        Host.AddScene(0, () => Menus());
         Host.AddScene(1, Flight);
         SceneManager.LoadScene(0);
         Host.Frame();
@@ -31,11 +31,6 @@ public static class scenes
         {
             Host.Frame();
         }
-    }
-
-    static void Menu()
-    {
-        Menus();
     }
 
     /// <summary>
