@@ -17,9 +17,12 @@ public class objectFlash : MonoBehaviour
 
     private void Update()
     {
-        // A new coroutine starts every frame; each changes transparency once right away, so the
-        // fade rate depends on frame rate rather than waitForSecs.
-        StartCoroutine(FlashObject());
+        // One step of the flash runs at a time, and the next starts once it has waited waitForSecs.
+        if (!startedFlashing)
+        {
+            startedFlashing = true;
+            StartCoroutine(FlashObject());
+        }
         // Writes the colour every frame using the current transparency value as alpha.
         selectedObject.GetComponent<Renderer>().material.color = new Color(redCol, greenCol, blueCol, transparent);
     }
@@ -55,5 +58,12 @@ public class objectFlash : MonoBehaviour
             }
             yield return new WaitForSeconds(waitForSecs);
         }
+        startedFlashing = false;
+    }
+
+    private void OnDisable()
+    {
+        // Switching the object off stops its coroutines, so the flash starts again when it is on.
+        startedFlashing = false;
     }
 }

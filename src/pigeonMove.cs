@@ -64,11 +64,11 @@ public class pigeonMove : MonoBehaviour
                 vertical *= moveLimiter;
             }
 
-            // Beyond maxDistance from the centre line, the sideways velocity is reversed to push
-            // the pigeon back.
+            // Beyond maxDistance from the centre line, the sideways velocity points back at it at
+            // full sideways speed, whatever the input.
             if (Vector3.Distance(transform.position, targetPosition) > maxDistance)
             {
-                rb.velocity = new Vector3(-hFlySpeed, 0, flySpeed);
+                rb.velocity = new Vector3(Mathf.Sign(targetPosition.x - transform.position.x) * flySpeed * hSpeed, 0, flySpeed);
                 pigeonTooFar = true;
                 Debug.Log("pigeon too far");
             }
@@ -99,10 +99,11 @@ public class pigeonMove : MonoBehaviour
             // Start.
             transform.position = Vector3.MoveTowards(finalPosition, gravestonePosition, 0.03F);
 
-            // Compares the position before this step's move, so arrival is noticed one step late.
-            if (Vector3.Distance(finalPosition, gravestonePosition) < 0.001f)
+            // On arrival the pigeon is stopped there, so that no velocity carries it on.
+            if (Vector3.Distance(transform.position, gravestonePosition) < 0.001f)
             {
                 flySpeed = 0;
+                rb.velocity = new Vector3(0, 0, 0);
                 print("in position");
             }
             else if (transform.position.x < -0.2f)

@@ -63,6 +63,12 @@ public class jobs
         }
         Assert.True(tooFar);
         Assert.InRange(farthest, 50, 50.1f);
+        // Beyond maxDistance, steering back toward the centre line brings the pigeon back in.
+        pigeon.position = new Vector3(55, 10, pigeon.position.z);
+        Host.SetAxis("Horizontal", -1);
+        scenes.Wait(2);
+        Assert.InRange(pigeon.position.x, 45, 48);
+        Assert.False(move.pigeonTooFar);
         Host.SetAxis("Horizontal", 0);
         scenes.Wait(0.04f);
         float x = pigeon.position.x;
@@ -321,10 +327,14 @@ public class jobs
         Assert.Equal(0, Get<Light>("Lamp").intensity, 2);
         Assert.Equal(0, Get<Renderer>("Glow").material.GetColor("_EmissionColor").b, 2);
 
+        // One step of 0.02 a wait of 0.1 s and a frame: ten steps in 1.2 s, whatever the frame rate.
         Material sign = Get<Renderer>("Sign").material;
+        float alpha = sign.color.a;
+        scenes.Wait(1.2f);
+        Assert.Equal(alpha - 0.02f * 10, sign.color.a, 2);
         float lowest = 1;
         bool risen = false;
-        for (int frame = 0; frame < 100; frame++)
+        for (int frame = 0; frame < 600; frame++)
         {
             scenes.Wait(0.02f);
             lowest = Math.Min(lowest, sign.color.a);

@@ -81,6 +81,7 @@ namespace UnityEngine
         public static float Log10(float f) => (float)Math.Log10(f);
         public static float Cos(float f) => (float)Math.Cos(f);
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
+        public static float Sign(float f) => f >= 0 ? 1 : -1;
         public static float Clamp(float value, float min, float max) => Math.Min(Math.Max(value, min), max);
 
         /// <summary>
