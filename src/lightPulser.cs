@@ -14,7 +14,6 @@ public class lightPulser : MonoBehaviour
     void Update()
     {
         // Intensity swings between 0 and 2 over duration seconds; duration 0 divides by zero.
-        float intensity = Mathf.Cos(Time.time / duration * 2 * Mathf.PI) * 1f + 1f;
-        lt.intensity = intensity;
+        lt.intensity = Mathf.Cos(Time.time / duration * 2 * Mathf.PI) * 1f + 1f;
     }
 }

@@ -292,7 +292,7 @@ public class pigeonAnim : MonoBehaviour
         while (true)
         {
             // Integer Random.Range excludes the maximum, so waits are whole seconds from 2 to 14.
-            yield return new WaitForSeconds((float)Random.Range(2, 15));
+            yield return new WaitForSeconds(Random.Range(2, 15));
             animator.SetTrigger("isFlapping");
         }
     }
