@@ -4,7 +4,7 @@ public class cameraPivot : MonoBehaviour
 {
     public float rotationSpeed;
     public float lerpSpeed;
-    private Vector3 targetPosition;
+    private Vector3 targetAngles;
     private float pitch;
     private float yaw;
 
@@ -17,11 +17,11 @@ public class cameraPivot : MonoBehaviour
         // -60..60 degrees.
         pitch = Mathf.Clamp(pitch, -50, 15);
         yaw = Mathf.Clamp(yaw, -60, 60);
-        targetPosition = new Vector3(pitch, yaw, 0);
+        targetAngles = new Vector3(pitch, yaw, 0);
         // eulerAngles reads back in 0..360, so each axis is lerped by the shorter way round: a
         // negative target like -30 is chased from 330 up to 360, not down through 0.
         Vector3 current = transform.eulerAngles;
-        transform.eulerAngles = new Vector3(Mathf.LerpAngle(current.x, targetPosition.x, lerpSpeed),
-            Mathf.LerpAngle(current.y, targetPosition.y, lerpSpeed), Mathf.LerpAngle(current.z, targetPosition.z, lerpSpeed));
+        transform.eulerAngles = new Vector3(Mathf.LerpAngle(current.x, targetAngles.x, lerpSpeed),
+            Mathf.LerpAngle(current.y, targetAngles.y, lerpSpeed), Mathf.LerpAngle(current.z, targetAngles.z, lerpSpeed));
     }
 }
